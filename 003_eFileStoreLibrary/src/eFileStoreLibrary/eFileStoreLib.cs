@@ -234,7 +234,7 @@ namespace eFileStoreLibrary {
                 appPath = Assembly.GetExecutingAssembly().CodeBase;
                 int nLastSeg = appPath.LastIndexOf('/');
                 appPath = appPath.Substring(0, nLastSeg);
-                appPath = appPath.Replace("file:///", "");
+                appPath = new Uri(appPath).LocalPath;
             }
 
             // Every caller appends names straight onto this value (settings\, logs, data\,
@@ -376,9 +376,9 @@ namespace eFileStoreLibrary {
 
             // Get the path to the Assembly DLL
             string sAssemblyPath = Assembly.GetExecutingAssembly().CodeBase;
-            // CodeBase is a URI, so the scheme is stripped to get a local path; if the result
-            // still does not exist on disk, MinValue is returned.
-            sAssemblyPath = sAssemblyPath.Replace("file:///", "");
+            // CodeBase is a URI, so it is turned into a local path; if the result still does
+            // not exist on disk, MinValue is returned.
+            sAssemblyPath = new Uri(sAssemblyPath).LocalPath;
             if (!StrLib.IsNull(sAssemblyPath) && File.Exists(sAssemblyPath)) {
                 dModified = File.GetLastWriteTime(sAssemblyPath);
             }
@@ -950,7 +950,7 @@ namespace eFileStoreLibrary {
                 using (CyriVoWCFClient oService = new CyriVoWCFClient(CyriVoSvcProxyLib.GetBinding(), new EndpointAddress(baseUrl))) {
 
                     // Populate the parameters for the SendDebugInfo call
-                    UploadPackage oMsg = new UploadPackage();
+                    CyriVoSvcProxy.UploadPackage oMsg = new CyriVoSvcProxy.UploadPackage();
                     oMsg.dModified = eFileStoreLib.GetModifiedDate();
                     oMsg.MessageCode = "EFileStore";
                     oMsg.sApplication = "eFileStore";
@@ -972,7 +972,7 @@ namespace eFileStoreLibrary {
                     if (!String.IsNullOrEmpty(sFileAttachment)) {
                         // Upload the attached file.
                         FileStream oFS = new System.IO.FileStream(sFileAttachment, FileMode.Open, FileAccess.Read);
-                        FileUpload oFU = new FileUpload(Path.GetFileName(sFileAttachment), sID, oFS);
+                        FileUpload oFU = new FileUpload(Path.GetFileName(sFileAttachment), Convert.ToInt32(sID), oFS);
                         oService.UploadFile(oFU);
                     }
                     // Close the service object

@@ -263,7 +263,7 @@ namespace Lorverex.Vs
         /// <summary>
         ///Adds a tail backslash to a string if the last char is not already a backslash 
         /// </summary>
-        public static string AddTailSlash(string sValue)
+        public static string AddTailSlash(this string sValue)
         {
             return AddTailChar(sValue, '\\');
         }
@@ -440,7 +440,7 @@ namespace Lorverex.Vs
         /// <summary>
         /// Only null and "" count as null; whitespace does not.
         /// </summary>
-        public static bool IsNull(string value)
+        public static bool IsNull(this string value)
         {
             if (value == null || value == "")
                 return true;

@@ -165,6 +165,22 @@ namespace eFileStoreLibrary.CyriVoSvcProxy {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="MessageIDResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
+    public partial class MessageIDResponse {
+        
+        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://tempuri.org/")]
+        public string ID;
+        
+        public MessageIDResponse() {
+        }
+        
+        public MessageIDResponse(string ID) {
+            this.ID = ID;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class UploadFileResponse {
         
@@ -175,6 +191,20 @@ namespace eFileStoreLibrary.CyriVoSvcProxy {
 
 
 namespace eFileStoreLibrary.CyriVoSvcProxy {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="CyriVoSvcProxy.ICyriVoWCF")]
+    public interface ICyriVoWCF {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICyriVoWCF/SendDebugInfo", ReplyAction="http://tempuri.org/ICyriVoWCF/SendDebugInfoResponse")]
+        MessageIDResponse SendDebugInfo(UploadPackage request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICyriVoWCF/SendDebugInfoWithFile", ReplyAction="http://tempuri.org/ICyriVoWCF/SendDebugInfoWithFileResponse")]
+        MessageIDResponse SendDebugInfoWithFile(UploadPackageWithFile request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICyriVoWCF/UploadFile", ReplyAction="http://tempuri.org/ICyriVoWCF/UploadFileResponse")]
+        UploadFileResponse UploadFile(FileUpload request);
+    }
+    
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class CyriVoWCFClient : System.ServiceModel.ClientBase<ICyriVoWCF>, ICyriVoWCF {

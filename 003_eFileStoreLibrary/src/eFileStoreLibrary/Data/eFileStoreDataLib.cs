@@ -801,6 +801,22 @@ namespace eFileStoreLibrary.Data {
 		}
 	}
 
+	public enum WhereClauseType {
+		Equal,
+		NotEqual,
+		GreaterThan,
+		LessThan
+	}
+
+	/// <summary>
+	/// dbNone is the "not read yet" value that the EFSDBType getter tests.
+	/// </summary>
+	public enum EFileStoreDBType {
+		dbNone,
+		dbAdvantage,
+		dbSQLServer
+	}
+
 	public class WhereClause {
 		public string Field { get; set; }
 		public string ParamName { get; set; }

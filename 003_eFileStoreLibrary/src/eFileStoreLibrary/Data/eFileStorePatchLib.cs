@@ -2,6 +2,8 @@ using System;
 using System.Data.Common;
 
 namespace eFileStoreLibrary.Data {
+	public delegate void PatchFunction();
+
 	/// <summary>
 	/// Brings the schema up to date at start-up by running each patch newer than the stored data
 	/// version, then records the highest patch number.
