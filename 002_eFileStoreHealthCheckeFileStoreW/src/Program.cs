@@ -5,7 +5,7 @@ using eFileStoreHealthCheck.eFileStoreWebSvc;
 
 namespace eFileStoreHealthCheck
 {
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()

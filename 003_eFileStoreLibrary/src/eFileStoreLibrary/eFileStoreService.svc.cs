@@ -41,7 +41,9 @@ namespace eFileStoreLibrary
             // opening the file then fails.
             eFileStoreLib.UpdateDownloadDate(sGUID);
             WebOperationContext.Current.OutgoingResponse.Headers.Add("Content-Disposition: attachment; filename=" + FileDetails[0]);
-            return new FileStream(sFile, FileMode.Open);
+            // Opened for reading and shared like GetFile, so two downloads of one file can run
+            // at once.
+            return new FileStream(sFile, FileMode.Open, FileAccess.Read, FileShare.Read);
           }
           else
           {
