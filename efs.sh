@@ -25,6 +25,10 @@ built() {
   [ -f "$install/eFileStoreConfig.exe" ] || build
 }
 
+register() {
+  SERVICE="$1" IMAGE="$2" csharp -e 'Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + System.Environment.GetEnvironmentVariable("SERVICE"), "ImagePath", "\"" + System.Environment.GetEnvironmentVariable("IMAGE") + "\"");'
+}
+
 # Windows Forms programs need a display: the current one, or Xvfb when there is none.
 gui() {
   if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi
@@ -38,6 +42,16 @@ case "${1:-}" in
   server)
     built
     exec mono "$install/eFileStoreServer.exe"
+    ;;
+  config)
+    built
+    # Register the two services as the installer would (Mono's registry, HKLM). The client service
+    # (replication) is not part of this code: its key names its place in the install folder,
+    # where the config tool reads the install folder from.
+    register "eFileStore Server Service" "$install/eFileStoreServer.exe"
+    register "eFileStore Client Service" "$install/eFileStoreClient.exe"
+    # Explorer's stand-in, for the tool's open-folder buttons.
+    PATH="$here/stubs/explorer:$PATH" gui "$install/eFileStoreConfig.exe"
     ;;
   healthcheck)
     built

@@ -422,7 +422,8 @@ namespace eFileStoreConfig
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         FileName = "explorer.exe",
-                        Arguments = folderPath //NOTE: folder must exist or explorer.exe will navigate somewhere unexpected! We've added a little client validation to check this first.
+                        // The full path, so that a folder written with backslashes reaches explorer.exe whole under Mono too (MONO_IOMAP turns them round).
+                        Arguments = Path.GetFullPath(folderPath) //NOTE: folder must exist or explorer.exe will navigate somewhere unexpected! We've added a little client validation to check this first.
                     });
                 }
                 else
@@ -636,7 +637,7 @@ namespace eFileStoreConfig
                 configFile.WriteString(eFileStoreLib.CONFIG_MSSQL_DBPASSWORD, tbSQLServerPassword.Text);
 
                 //need to explicitly clear this out incase it exists as an environment variable or other value which would override the setting
-                eFileStoreDataLib.EFSDBType = EFileStoreDBType.UNKNOWN;
+                eFileStoreDataLib.EFSDBType = EFileStoreDBType.dbNone;
 
                 //File Storage
                 configFile.WriteString(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDER, tbFileStoreFolder.Text); 

@@ -49,7 +49,7 @@ namespace eFileStoreConfig
                     dbguid = string.Join(", ", eFileStoreLib.GetDBGuids().ToArray());
                 }
 
-                eFileStoreLib.SendLightBulbMessage($"New cust. replicating eFS to Lorverex hosting", $"DB GUIDs: {dbguid}");
+                eFileStoreLib.SendLightBulbMessage($"New cust. replicating eFS to Lorverex hosting", $"DB GUIDs: {dbguid}", "");
             });
         }
 
