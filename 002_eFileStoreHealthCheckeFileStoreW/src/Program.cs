@@ -28,7 +28,7 @@ namespace eFileStoreHealthCheck
             catch (Exception e)
             {
                 client.Abort();
-                return "eFileStore service could not be reached at " + client.Endpoint.Address + ":" + Environment.NewLine + e.Message;
+                return "eFileStore service could not be reached at " + client.Endpoint.Address + ":" + Environment.NewLine + e.GetBaseException().Message;
             }
         }
     }

@@ -16,13 +16,14 @@ namespace eFileStore.Tests
         [Fact]
         public void TheServerSetsUpAFreshInstallAndStopsOnSigterm()
         {
-            using (var server = new Server())
+            // ADS.ini's blanks are filled in; a value already there stays.
+            using (var server = new Server(install => File.WriteAllText(install.Dir + "ADS.ini", "[Other]\nA=1\n[Settings]\nMAX_CONNECTIONS=50\n")))
             {
                 string dir = server.Install.Dir;
                 Assert.Equal("advantage", eFileStoreLib.GetSetting(eFileStoreLib.CONFIG_DB_TYPE, ""));
                 Assert.Equal(dir.Replace('/', '\\') + @"files\", eFileStoreLib.GetSetting(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDER, "").Replace('/', '\\'));
                 Assert.Equal(3.1, eFileStorePatchLib.DataVersion());
-                Assert.Contains("MAX_CONNECTIONS=1000", File.ReadAllText(dir + "ADS.ini"));
+                Assert.Equal(new[] { "[Other]", "A=1", "[Settings]", "MAX_CONNECTIONS=50", "MTIER_LOCAL_CONNECTIONS=1", "RETRY_ADS_CONNECTS=1" }, File.ReadAllLines(dir + "ADS.ini"));
 
                 Assert.Equal(0, server.Stop());
                 Assert.Contains("eFileStore service stopped", server.Log);
