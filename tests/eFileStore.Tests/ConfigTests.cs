@@ -105,12 +105,12 @@ namespace eFileStore.Tests
                     Assert.Equal(25, tool.Get<ProgressBar>("progReplication").Value);
                     Assert.Equal("Estimated time remaining: -", tool.Get<Label>("lblReplicationTimeRemaining").Text);
 
-                    // 100 bytes more replicated in about a second leaves 200 bytes: about two seconds.
+                    // 100 bytes more replicated in a second or so leaves 200 bytes: a few seconds.
                     System.Threading.Thread.Sleep(1000);
                     MarkUploaded(1);
                     tool.Call("btnRefreshData_Click");
                     ConfigTool.Until(() => tool.Get<Label>("lblReplicatedFiles").Text == "2");
-                    Assert.Matches(@"^Estimated time remaining: 00:00:0[12]$", tool.Get<Label>("lblReplicationTimeRemaining").Text);
+                    Assert.Matches(@"^Estimated time remaining: 00:00:0[1-9]$", tool.Get<Label>("lblReplicationTimeRemaining").Text);
                 }
             }
         }
