@@ -19,11 +19,13 @@ namespace eFileStoreServer
             {
                 eFileStoreLib.DefaultAdsIniSettings();
                 eFileStoreLib.SetupService();
+                // Ctrl+C and SIGTERM are caught from here on, before the start is told of.
+                UnixSignal[] stop = { new UnixSignal(Signum.SIGINT), new UnixSignal(Signum.SIGTERM) };
                 using (ServiceHost host = new ServiceHost(typeof(eFileStoreService)))
                 {
                     host.Open();
                     eFileStoreLib.Logger.Info("eFileStore service started at " + string.Join(", ", host.Description.Endpoints.Select(e => e.Address.ToString())));
-                    UnixSignal.WaitAny(new[] { new UnixSignal(Signum.SIGINT), new UnixSignal(Signum.SIGTERM) });
+                    UnixSignal.WaitAny(stop);
                     host.Close();
                 }
                 eFileStoreLib.Logger.Info("eFileStore service stopped");
