@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -22,6 +24,37 @@ namespace eFileStore.Tests
         readonly Dictionary<string, object> registered = new Dictionary<string, object>();
         Form last;
         DateTime answered;
+        static readonly BlockingCollection<Action> windowWork = WindowThread();
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one control, made on the first
+        /// thread that made a window, and xunit may run the next test on another thread: so every
+        /// window test runs on the one thread of the run, as in the program.
+        /// </summary>
+        public static void Run(Action test)
+        {
+            ExceptionDispatchInfo failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                windowWork.Add(() =>
+                {
+                    try { test(); }
+                    catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (failure != null) failure.Throw();
+        }
+
+        static BlockingCollection<Action> WindowThread()
+        {
+            var work = new BlockingCollection<Action>();
+            var thread = new Thread(() => { foreach (var test in work.GetConsumingEnumerable()) test(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return work;
+        }
 
         public ConfigTool(Install install)
         {
@@ -31,7 +64,8 @@ namespace eFileStore.Tests
             answerer.Start();
             Form = new eFileStoreConfig.eFileStoreConfig();
             Form.Show();
-            Until(() => Get<Label>("lblTotalFiles").Text != "<total files>");
+            // The load enables the timers once its first refresh is done.
+            Until(() => Get<System.Windows.Forms.Timer>("timRefreshServiceStatus").Enabled);
         }
 
         void Register(string name, string image)

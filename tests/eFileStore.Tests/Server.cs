@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -75,6 +76,12 @@ namespace eFileStore.Tests
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();
+            // and the one that the service manager's stand-in started, should a test stop halfway
+            foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(p => p.All(char.IsDigit)))
+            {
+                try { if (File.ReadAllText("/proc/" + pid + "/cmdline").Contains(Install.Dir + "eFileStoreServer.exe")) Syscall.kill(int.Parse(pid), Signum.SIGKILL); }
+                catch (IOException) { }
+            }
             Install.Dispose();
         }
     }
