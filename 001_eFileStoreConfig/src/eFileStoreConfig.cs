@@ -106,7 +106,7 @@ namespace eFileStoreConfig
             lblLogPath.Text = eFileStoreLib.GetLogPath() + "eFileStoreService.log";
 
             //ensure settings file is initialised
-            eFileStoreLib.CheckSettingsFileXML();
+            eFileStoreLib.CheckSettingsFile();
             
             // This label text doubles as the stored database key ("advantage" or "sqlserver"),
             // which LoadConfig copies into the combo box.

@@ -33,21 +33,24 @@ namespace eFileStore.Tests
         {
             ConfigTool.Run(() =>
             {
-                using (var server = new Server())
-                using (var tool = new ConfigTool(server.Install))
+                // A fresh install: no settings.xml until the tool writes its defaults.
+                using (var install = new Install())
+                using (var tool = new ConfigTool(install))
                 {
-                    string dir = server.Install.Dir.TrimEnd('/') + "\\";
+                    string dir = install.Dir.TrimEnd('/') + "\\";
                     Assert.Equal(4, tool.Get<TabControl>("tcTabs").TabPages.Count);
+                    Assert.Empty(tool.Shown);
                     Assert.Equal(dir, tool.Get<Label>("lblInstallPath").Text);
                     Assert.Equal(dir + @"logs\eFileStoreService.log", tool.Get<Label>("lblLogPath").Text);
                     Assert.Equal("advantage", tool.Get<Label>("lblDatabaseType").Text);
-                    Assert.Equal(Setting(eFileStoreLib.CONFIG_DATA_DICT_PATH), tool.Get<Label>("lblDataPath").Text);
-                    Assert.Equal(Setting(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDER), tool.Get<Label>("lblFileStoragePath").Text);
-                    Assert.Equal("Running", tool.Get<Label>("lblServerStatus").Text);
+                    Assert.Equal(dir + @"data\EFileStore.add", tool.Get<Label>("lblDataPath").Text);
+                    Assert.Equal(dir + @"files\", tool.Get<Label>("lblFileStoragePath").Text);
+                    Assert.Equal("0", tool.Get<Label>("lblTotalFiles").Text);
+                    Assert.Equal("Stopped", tool.Get<Label>("lblServerStatus").Text);
                     Assert.Equal("Stopped", tool.Get<Label>("lblClientStatus").Text);
 
                     // An explorer.exe on PATH that notes the folders it is asked to show.
-                    string bin = server.Install.Dir + "bin/", shown = bin + "shown.txt";
+                    string bin = install.Dir + "bin/", shown = bin + "shown.txt";
                     Directory.CreateDirectory(bin);
                     File.WriteAllText(bin + "explorer.exe", "#!/bin/sh\necho \"$*\" >> " + shown + "\n");
                     Mono.Unix.Native.Syscall.chmod(bin + "explorer.exe", Mono.Unix.Native.FilePermissions.ACCESSPERMS);
@@ -59,7 +62,7 @@ namespace eFileStore.Tests
                         ConfigTool.Until(() => File.Exists(shown));
                         tool.Call("btnOpenDataPath_Click");
                         ConfigTool.Until(() => File.Exists(shown) && File.ReadAllLines(shown).Length == 2);
-                        Assert.Equal(new[] { server.Install.Dir, server.Install.Dir + "data" }, File.ReadAllLines(shown));
+                        Assert.Equal(new[] { install.Dir, install.Dir + "data" }, File.ReadAllLines(shown));
                     }
                     finally
                     {
