@@ -74,16 +74,24 @@ namespace eFileStore.Tests
                         new CustomReplicationDestination { DBGUID = A.ToUpper(), DestinationURL = "http://127.0.0.1:1/old/" } });
                     using (var tool = new ConfigTool(install))
                     {
+                        // The same dataset and URL again, as the settings file's reader compares them.
+                        tool.Answering(Edit("dgvDestinations", g => g.Rows.Add(A, "HTTP://127.0.0.1:1/OLD/", "")), ConfigTool.Press(DialogResult.OK), ConfigTool.Press(DialogResult.Cancel)).Call("btnEditDestinations_Click");
+                        Assert.Equal("Dataset GUID " + A + " is given more than once with URL HTTP://127.0.0.1:1/OLD/. Each destination of a dataset can be given once.", tool.Shown[1]);
+                        Assert.Equal("1 destinations defined", tool.Get<Label>("lblCustomReplication").Text);
+                        Assert.False(tool.Get<bool>("formChanged"));
+
                         tool.Answering(Edit("dgvDestinations", g =>
                         {
                             g.Rows[0].Cells[1].Value = "http://127.0.0.1:1/new/";
                             g.Rows.Add(B.ToUpper(), "http://127.0.0.1:2/", "Provider B");
                             g.Rows.Add("", "http://127.0.0.1:3/", "");
+                            g.Rows.Add(B.ToUpper(), "http://127.0.0.1:4/", "");
                         })).Call("btnEditDestinations_Click");
-                        Assert.Equal("2 destinations defined", tool.Get<Label>("lblCustomReplication").Text);
+                        Assert.Equal("3 destinations defined", tool.Get<Label>("lblCustomReplication").Text);
                         Assert.True((bool)ConfigTool.Call(tool.Form, "SaveAll"));
                     }
-                    Assert.Equal(new[] { "Custom replication destination for " + A.ToUpper() + ": http://127.0.0.1:1/new/", "Custom replication destination for " + B.ToUpper() + " (Provider B): http://127.0.0.1:2/" },
+                    Assert.Equal(new[] { "Custom replication destination for " + A.ToUpper() + ": http://127.0.0.1:1/new/", "Custom replication destination for " + B.ToUpper() + " (Provider B): http://127.0.0.1:2/",
+                        "Custom replication destination for " + B.ToUpper() + ": http://127.0.0.1:4/" },
                         eFileStoreLib.GetConfigFile().GetCustomReplicationDestinations().Select(d => d.Description()));
                 }
             });
