@@ -121,5 +121,13 @@ namespace eFileStore.Tests
             Assert.Equal(new[] { "eeeeeeeeeeeeeeeeeeeeeeeeeeeeeeee", DS }, datasets.Keys);
             Assert.Equal(600, datasets[DS]);
         }
+
+        [Fact]
+        public void AStringListTakesBackTheTextItGives()
+        {
+            var list = new Lorverex.Vs.StringList { "first", "second" };
+            list.Text = list.Text;
+            Assert.Equal(new[] { "first", "second" }, list);
+        }
     }
 }

@@ -98,7 +98,7 @@ namespace eFileStore.Tests
             {
                 HttpResponseMessage response = await http.GetAsync(server.Base + "web/RequestFile?sToken=" + token);
                 Assert.Equal("dear user", await response.Content.ReadAsStringAsync());
-                Assert.Contains("filename=letter.txt", string.Join(";", response.Content.Headers.Concat(response.Headers).SelectMany(h => h.Value)));
+                Assert.Contains("filename=\"letter.txt\"", string.Join(";", response.Content.Headers.Concat(response.Headers).SelectMany(h => h.Value)));
                 Assert.False((await http.GetAsync(server.Base + "web/RequestFile?sToken=" + NewGuid())).IsSuccessStatusCode);
             }
             var refused = Assert.ThrowsAny<FaultException>(() => server.DownloadClient().RequestFile(NewGuid()));

@@ -971,9 +971,10 @@ namespace eFileStoreLibrary {
 
                     if (!String.IsNullOrEmpty(sFileAttachment)) {
                         // Upload the attached file.
-                        FileStream oFS = new System.IO.FileStream(sFileAttachment, FileMode.Open, FileAccess.Read);
-                        FileUpload oFU = new FileUpload(Path.GetFileName(sFileAttachment), Convert.ToInt32(sID), oFS);
-                        oService.UploadFile(oFU);
+                        using (FileStream oFS = new System.IO.FileStream(sFileAttachment, FileMode.Open, FileAccess.Read)) {
+                            FileUpload oFU = new FileUpload(Path.GetFileName(sFileAttachment), Convert.ToInt32(sID), oFS);
+                            oService.UploadFile(oFU);
+                        }
                     }
                     // Close the service object
                     oService.Close();

@@ -40,7 +40,7 @@ namespace eFileStoreLibrary
             // The download date is recorded before the stream is opened, so it is updated even if
             // opening the file then fails.
             eFileStoreLib.UpdateDownloadDate(sGUID);
-            WebOperationContext.Current.OutgoingResponse.Headers.Add("Content-Disposition: attachment; filename=" + FileDetails[0]);
+            WebOperationContext.Current.OutgoingResponse.Headers.Add("Content-Disposition: attachment; filename=" + StrLib.QuotedStr(FileDetails[0]));
             // Opened for reading and shared like GetFile, so two downloads of one file can run
             // at once.
             return new FileStream(sFile, FileMode.Open, FileAccess.Read, FileShare.Read);

@@ -115,7 +115,7 @@ namespace Lorverex.Vs
             AuthorizationRuleCollection rules = dInfo.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
             foreach (FileSystemAccessRule rule in rules)
             {
-                if (rule.FileSystemRights == FileSystemRights.FullControl)
+                if (rule.IdentityReference == sid && rule.FileSystemRights == FileSystemRights.FullControl)
                 {
                     return true;
                 }
@@ -165,7 +165,7 @@ namespace Lorverex.Vs
             response.Clear();
             response.ContentType = "application/octet-stream";
             response.AppendHeader("Content-Length", myFile.Length.ToString()); 
-            response.AppendHeader("content-disposition", "attachment; filename=" + Path.GetFileName(Filename));
+            response.AppendHeader("content-disposition", "attachment; filename=" + StrLib.QuotedStr(Path.GetFileName(Filename)));
             response.BinaryWrite(b);
             // Response.End ends the request by throwing ThreadAbortException, so code after this
             // call in the same request does not run.
@@ -208,7 +208,7 @@ namespace Lorverex.Vs
                 {
                     if (sVal != "")
                     {
-                        if (nPos == value.Length || value[nPos] == '\n' || value[nPos] == '\n')
+                        if (nPos == value.Length || value[nPos] == '\r' || value[nPos] == '\n')
                         {
                             this.Add(sVal);
                             sVal = "";
@@ -216,7 +216,9 @@ namespace Lorverex.Vs
                         }
                     }
 
-                    if (nPos < value.Length)
+                    // Line breaks end an item and are never part of one, so CRLF, CR and LF all
+                    // split the same way and blank lines are skipped.
+                    if (nPos < value.Length && value[nPos] != '\r' && value[nPos] != '\n')
                     {
                         sVal = sVal + value[nPos];
                     }

@@ -237,6 +237,7 @@ namespace eFileStoreLibrary.Data {
 		/// minutes (120 seconds).
 		/// </summary>
 		public static DbDataReader OpenSQL(string sql, DbConnection dbConn, List<DbParameter> queryParams, int? TimeOutMins) {
+			bool ownConnection = dbConn == null;
 			if (dbConn == null) {
 				dbConn = GetDbConnection();
 			}
@@ -255,7 +256,15 @@ namespace eFileStoreLibrary.Data {
 			if (queryParams != null) {
 				comm.Parameters.AddRange(queryParams.ToArray());
 			}
-			return comm.ExecuteReader(CommandBehavior.CloseConnection);
+			try {
+				return comm.ExecuteReader(CommandBehavior.CloseConnection);
+			} catch {
+				// No reader took the connection opened here, so it is closed now.
+				if (ownConnection) {
+					dbConn.Close();
+				}
+				throw;
+			}
 		}
 
 		public static DbDataReader OpenSQL(string sql, DbConnection dbConn) {

@@ -6,7 +6,8 @@ namespace eFileStoreLibrary.Data {
 
 	/// <summary>
 	/// Brings the schema up to date at start-up by running each patch newer than the stored data
-	/// version, then records the highest patch number.
+	/// version, then raises the stored version to the highest patch number (a newer release's higher
+	/// version is kept).
 	/// </summary>
 	public abstract class eFileStorePatchLib {
 		static double nDataVersion;
@@ -32,7 +33,7 @@ namespace eFileStoreLibrary.Data {
 			DoPatch(3, AddFileListTableIndexes);
 			DoPatch(3.1, AddFieldsToFileList);
 			eFileStoreLib.Logger.Info("Latest patch version: " + nLatestPatchVer.ToString());
-			if(nDataVersion != nLatestPatchVer) {
+			if(nDataVersion < nLatestPatchVer) {
 				SetDataVersion(nLatestPatchVer);
 			}
 		}
