@@ -29,7 +29,8 @@ namespace eFileStoreConfig
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(eFileStoreConfig));
-            this.timRefreshServiceStatus = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timRefreshServiceStatus = new System.Windows.Forms.Timer(this.components);
             this.tcTabs = new System.Windows.Forms.TabControl();
             this.tpInstallInfo = new System.Windows.Forms.TabPage();
             this.btnOpenFileStorageFolder = new System.Windows.Forms.Button();
@@ -109,7 +110,7 @@ namespace eFileStoreConfig
             this.pnlBottom = new System.Windows.Forms.Panel();
             this.btnSaveAll = new System.Windows.Forms.Button();
             this.btnClose = new System.Windows.Forms.Button();
-            this.timRefreshData = new System.Windows.Forms.Timer();
+            this.timRefreshData = new System.Windows.Forms.Timer(this.components);
             this.gbEFSStatus = new System.Windows.Forms.GroupBox();
             this.btnStart = new System.Windows.Forms.Button();
             this.btnStop = new System.Windows.Forms.Button();

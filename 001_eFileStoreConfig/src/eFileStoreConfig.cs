@@ -18,7 +18,7 @@ namespace eFileStoreConfig
         /// skipped. It is cleared in a finally block, so one failed read does not stop later ticks.
         /// </summary>
         private bool refreshingStatus;
-        private bool refreshingData;
+        private int refreshingData;
         private FileStoreStats initialStats;
         private bool formChanged;
         private Dictionary<string, CustomStorageFolder> customFolders;
@@ -342,10 +342,12 @@ namespace eFileStoreConfig
 
                 try
                 {
-                    ServiceController serverController = new ServiceController(SERVER_SERVICE_NAME);
-                    lblServerStatus.Text = serverController.Status.ToString();
-                    ServiceController clientController = new ServiceController(CLIENT_SERVICE_NAME);
-                    lblClientStatus.Text = clientController.Status.ToString();
+                    using (ServiceController serverController = new ServiceController(SERVER_SERVICE_NAME))
+                    using (ServiceController clientController = new ServiceController(CLIENT_SERVICE_NAME))
+                    {
+                        lblServerStatus.Text = serverController.Status.ToString();
+                        lblClientStatus.Text = clientController.Status.ToString();
+                    }
                 }
                 finally
                 {
@@ -534,9 +536,9 @@ namespace eFileStoreConfig
             {
                 // The reentrancy check runs inside Task.Run, so a timer tick that lands during a
                 // manual refresh skips the stats load entirely.
-                if (!refreshingData) //prevent reentrancy
+                // The check and the set are one atomic step, so two refreshes can't both pass it.
+                if (System.Threading.Interlocked.CompareExchange(ref refreshingData, 1, 0) == 0) //prevent reentrancy
                 {
-                    refreshingData = true;
                     try
                     {
                         var stats = eFileStoreLib.GetFileStoreStats();
@@ -588,7 +590,9 @@ namespace eFileStoreConfig
                                 // and no estimate is shown.
                                 if (bytesPerSecond > 0)
                                 {
-                                    int secondsRemaining = Convert.ToInt32(remainingFileSize / bytesPerSecond);
+                                    // Capped at the int range (about 68 years), which TimeSpan's
+                                    // seconds take.
+                                    int secondsRemaining = Convert.ToInt32(Math.Min(remainingFileSize / bytesPerSecond, int.MaxValue));
 
                                     // From 86400 seconds upward, TimeSpan prints days first, e.g.
                                     // "1.00:00:00".
@@ -601,6 +605,7 @@ namespace eFileStoreConfig
 
                         }
 
+                        successful = true;
                     }
                     catch (Exception exc)
                     {
@@ -609,9 +614,8 @@ namespace eFileStoreConfig
                         successful = false;
                     }
 
-                    refreshingData = false;
+                    refreshingData = 0;
                 }
-                successful = true;
 
             });
 

@@ -1,7 +1,8 @@
 // Stand-in for the Windows service control manager (System.ServiceProcess.ServiceController),
 // which Mono has but can't drive on Linux. As the real manager does, a service is known by its
 // registry key HKLM\SYSTEM\CurrentControlSet\Services\<name> and the program in its ImagePath; the
-// service runs while a process of that program runs. Only the members the config tool calls.
+// service runs while a process of that program runs. Only the members the config tool calls; as the
+// real one, it is a Component, so it can be disposed (it holds no handle).
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace System.ServiceProcess
         Paused = 7
     }
 
-    public class ServiceController
+    public class ServiceController : ComponentModel.Component
     {
         private readonly string serviceName;
 
