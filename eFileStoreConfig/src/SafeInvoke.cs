@@ -34,8 +34,8 @@ namespace eFileStoreConfig
         /// </summary>
         public static void Invoke(Control control, Action action)
         {
-            SafeInvoke thrdCtrol = new SafeInvoke(control);
-            thrdCtrol.Invoke(action);
+            SafeInvoke threadControl = new SafeInvoke(control);
+            threadControl.Invoke(action);
         }
 
 

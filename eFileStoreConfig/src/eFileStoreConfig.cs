@@ -46,12 +46,12 @@ namespace eFileStoreConfig
 
         private void SetupForm()
         {
-            Dictionary<string, string> dataYpes = new Dictionary<string, string>();
-            dataYpes.Add("advantage", "Advantage");
-            dataYpes.Add("sqlserver", "SQL Server");
+            Dictionary<string, string> dataTypes = new Dictionary<string, string>();
+            dataTypes.Add("advantage", "Advantage");
+            dataTypes.Add("sqlserver", "SQL Server");
             cmbDatabaseType.ValueMember = "Key";
             cmbDatabaseType.DisplayMember = "Value";
-            cmbDatabaseType.DataSource = new System.Windows.Forms.BindingSource(dataYpes, null);
+            cmbDatabaseType.DataSource = new System.Windows.Forms.BindingSource(dataTypes, null);
 
             SetupChangeTrackingForControl(this);
 

@@ -31,12 +31,12 @@ namespace eFileStoreConfig
             }
 
             // Two decimals always, e.g. 1536 gives "1.50 KB".
-            return string.Format("{0:n" + 2 + "} {1}", adjustedSize, SizeSuffixes[mag]);
+            return string.Format("{0:n2} {1}", adjustedSize, SizeSuffixes[mag]);
         }
 
         // Send light bulb msg so admin of sync can see replicate has been setup for this cust.
         //  This is sent via LIGHT BULB SERVICE which is trying to move away from "response" style
-        //  lqgs to human style lqgs.
+        //  msgs to human style msgs.
         internal static void SendReplicationLightBulbMessage(string dbguid = null)
         {
 
