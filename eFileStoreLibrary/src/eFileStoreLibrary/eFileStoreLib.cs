@@ -292,11 +292,11 @@ namespace eFileStoreLibrary {
         }
 
         public static string GetGlobalRootStoragePath() {
-            string sg = StrLib.AddTailSlash(eFileStoreLib.GetConfigFile().ReadPath(CONFIG_FILE_STORAGE_FOLDER, ""));
-            if (!string.IsNullOrEmpty(sg) && !Directory.Exists(sg)) {
-                sg = CheckForRelativePath(sg);
+            string sPath = StrLib.AddTailSlash(eFileStoreLib.GetConfigFile().ReadPath(CONFIG_FILE_STORAGE_FOLDER, ""));
+            if (!string.IsNullOrEmpty(sPath) && !Directory.Exists(sPath)) {
+                sPath = CheckForRelativePath(sPath);
             }
-            return sg;
+            return sPath;
         }
 
         /// <summary>
@@ -368,8 +368,8 @@ namespace eFileStoreLibrary {
             return Environment.MachineName;
         }
         public static string GetVersion() {
-            Assembly oAss = Assembly.GetExecutingAssembly();
-            return oAss.GetName().Version.ToString();
+            Assembly oAssembly = Assembly.GetExecutingAssembly();
+            return oAssembly.GetName().Version.ToString();
         }
         public static DateTime GetModifiedDate() {
             DateTime dModified = DateTime.MinValue;
@@ -388,12 +388,12 @@ namespace eFileStoreLibrary {
         public static List<string> GetDBGuids() {
 
             List<string> lDbGuids = new List<string>();
-            var sqlGetDbGuids = new FileListTable();
-            var sSQL = "select distinct " + sqlGetDbGuids.sfdFolder + " from " + sqlGetDbGuids;
+            var fileList = new FileListTable();
+            var sSQL = "select distinct " + fileList.sfdFolder + " from " + fileList;
 
             using (DbDataReader dr = eFileStoreDataLib.OpenSQL(sSQL)) {
                 while (dr.Read()) {
-                    lDbGuids.Add(dr[sqlGetDbGuids.sfdFolder.FieldName].ToString());
+                    lDbGuids.Add(dr[fileList.sfdFolder.FieldName].ToString());
                 }
                 dr.Close();
             }
@@ -469,28 +469,28 @@ namespace eFileStoreLibrary {
 
             using (DbConnection sqlCon = eFileStoreDataLib.GetDbConnection()) {
 
-                FileListTable sqlInsFile = new FileListTable();
+                FileListTable fileList = new FileListTable();
 
-                DbCommand sqlInsFile1 = eFileStoreDataLib.GetSqlCommand();
-                sqlInsFile1.Connection = sqlCon;
-                sqlInsFile1.CommandText = "insert into " + sqlInsFile + " (" + sqlInsFile.sfdGUID + ", " + sqlInsFile.sfdFileName + ", " + sqlInsFile.sfdFolder + ", " + sqlInsFile.dfdDateAdded + ", " + sqlInsFile.nfdFileSize + ", " + sqlInsFile.sfdFileMD5 + ") values (" + eFileStoreDataLib.FormatSqlParamName("fileGUID") + ", " + eFileStoreDataLib.FormatSqlParamName("filename") + ", " + eFileStoreDataLib.FormatSqlParamName("datasetGUID") + ", " + eFileStoreDataLib.FormatSqlParamName("datenow") + ", " + eFileStoreDataLib.FormatSqlParamName("fileSize") + ", " + eFileStoreDataLib.FormatSqlParamName("fileMD5") + ")";
+                DbCommand sqlInsFile = eFileStoreDataLib.GetSqlCommand();
+                sqlInsFile.Connection = sqlCon;
+                sqlInsFile.CommandText = "insert into " + fileList + " (" + fileList.sfdGUID + ", " + fileList.sfdFileName + ", " + fileList.sfdFolder + ", " + fileList.dfdDateAdded + ", " + fileList.nfdFileSize + ", " + fileList.sfdFileMD5 + ") values (" + eFileStoreDataLib.FormatSqlParamName("fileGUID") + ", " + eFileStoreDataLib.FormatSqlParamName("filename") + ", " + eFileStoreDataLib.FormatSqlParamName("datasetGUID") + ", " + eFileStoreDataLib.FormatSqlParamName("datenow") + ", " + eFileStoreDataLib.FormatSqlParamName("fileSize") + ", " + eFileStoreDataLib.FormatSqlParamName("fileMD5") + ")";
                 // MinValue means "no override", so the current time is used.
                 if (dAddedOverride > DateTime.MinValue) {
                     // Parameter names are matched by the provider as "datenow" in the SQL and
                     // "dateNow" here; if renaming one, keep both in step for providers that match
                     // case.
-                    eFileStoreDataLib.AddParam(sqlInsFile1, "dateNow", dAddedOverride);
+                    eFileStoreDataLib.AddParam(sqlInsFile, "dateNow", dAddedOverride);
                 } else {
-                    eFileStoreDataLib.AddParam(sqlInsFile1, "dateNow", DateTime.Now);
+                    eFileStoreDataLib.AddParam(sqlInsFile, "dateNow", DateTime.Now);
                 }
 
-                eFileStoreDataLib.AddParam(sqlInsFile1, "filename", sFilename);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileGUID", sGUID);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "datasetGUID", sDatasetGUID);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileSize", nFileSize);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileMD5", fileMD5);
+                eFileStoreDataLib.AddParam(sqlInsFile, "filename", sFilename);
+                eFileStoreDataLib.AddParam(sqlInsFile, "fileGUID", sGUID);
+                eFileStoreDataLib.AddParam(sqlInsFile, "datasetGUID", sDatasetGUID);
+                eFileStoreDataLib.AddParam(sqlInsFile, "fileSize", nFileSize);
+                eFileStoreDataLib.AddParam(sqlInsFile, "fileMD5", fileMD5);
                 sqlCon.Open();
-                sqlInsFile1.ExecuteNonQuery();
+                sqlInsFile.ExecuteNonQuery();
                 sqlCon.Close();
             }
         }
@@ -511,33 +511,33 @@ namespace eFileStoreLibrary {
 
             using (DbConnection sqlCon = eFileStoreDataLib.GetDbConnection()) {
 
-                FileListTable sqlInsFile = new FileListTable();
+                FileListTable fileList = new FileListTable();
 
-                DbCommand sqlInsFile1 = eFileStoreDataLib.GetSqlCommand();
-                sqlInsFile1.Connection = sqlCon;
-                sqlInsFile1.CommandText = "update " + sqlInsFile + " set " +
-                    sqlInsFile.sfdFileName + "=" + eFileStoreDataLib.FormatSqlParamName("filename") +
-                    ", " + sqlInsFile.sfdFolder + "=" + eFileStoreDataLib.FormatSqlParamName("datasetGUID") +
-                    ", " + sqlInsFile.dfdDateAdded + "=" + eFileStoreDataLib.FormatSqlParamName("datenow") +
-                    ", " + sqlInsFile.sfdDeleted + "='N', " + sqlInsFile.dfdDeletedDate + "=null, " + sqlInsFile.sfdUploaded + "='N'" +
-                    ", " + sqlInsFile.nfdFileSize + "=" + eFileStoreDataLib.FormatSqlParamName("fileSize") +
-                    ", " + sqlInsFile.sfdFileMD5 + "=" + eFileStoreDataLib.FormatSqlParamName("fileMD5") +
-                    " where " + sqlInsFile.sfdGUID + "=" + eFileStoreDataLib.FormatSqlParamName("fileGUID");
+                DbCommand sqlUpdFile = eFileStoreDataLib.GetSqlCommand();
+                sqlUpdFile.Connection = sqlCon;
+                sqlUpdFile.CommandText = "update " + fileList + " set " +
+                    fileList.sfdFileName + "=" + eFileStoreDataLib.FormatSqlParamName("filename") +
+                    ", " + fileList.sfdFolder + "=" + eFileStoreDataLib.FormatSqlParamName("datasetGUID") +
+                    ", " + fileList.dfdDateAdded + "=" + eFileStoreDataLib.FormatSqlParamName("datenow") +
+                    ", " + fileList.sfdDeleted + "='N', " + fileList.dfdDeletedDate + "=null, " + fileList.sfdUploaded + "='N'" +
+                    ", " + fileList.nfdFileSize + "=" + eFileStoreDataLib.FormatSqlParamName("fileSize") +
+                    ", " + fileList.sfdFileMD5 + "=" + eFileStoreDataLib.FormatSqlParamName("fileMD5") +
+                    " where " + fileList.sfdGUID + "=" + eFileStoreDataLib.FormatSqlParamName("fileGUID");
 
                 if (dAddedOverride > DateTime.MinValue) {
-                    eFileStoreDataLib.AddParam(sqlInsFile1, "dateNow", dAddedOverride);
+                    eFileStoreDataLib.AddParam(sqlUpdFile, "dateNow", dAddedOverride);
                 } else {
-                    eFileStoreDataLib.AddParam(sqlInsFile1, "dateNow", DateTime.Now);
+                    eFileStoreDataLib.AddParam(sqlUpdFile, "dateNow", DateTime.Now);
                 }
 
-                eFileStoreDataLib.AddParam(sqlInsFile1, "filename", sFileName);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileMD5", fileMD5);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileGUID", sGUID);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "datasetGUID", sDatasetGUID);
-                eFileStoreDataLib.AddParam(sqlInsFile1, "fileSize", nFileSize);
+                eFileStoreDataLib.AddParam(sqlUpdFile, "filename", sFileName);
+                eFileStoreDataLib.AddParam(sqlUpdFile, "fileMD5", fileMD5);
+                eFileStoreDataLib.AddParam(sqlUpdFile, "fileGUID", sGUID);
+                eFileStoreDataLib.AddParam(sqlUpdFile, "datasetGUID", sDatasetGUID);
+                eFileStoreDataLib.AddParam(sqlUpdFile, "fileSize", nFileSize);
 
                 sqlCon.Open();
-                sqlInsFile1.ExecuteNonQuery();
+                sqlUpdFile.ExecuteNonQuery();
                 sqlCon.Close();
             }
         }
@@ -604,17 +604,17 @@ namespace eFileStoreLibrary {
             sqlCrit.AddWhere(fileListTbl.sfdFolder, sDatasetGUID, WhereClauseType.Equal);
 
             string sqlDelSql = string.Format("select {0} from filelist where {1}", fileListTbl.sfdUploaded, sqlCrit.SQL());
-            bool sUploaded = false;
+            bool bUploaded = false;
 
             using (DbDataReader dr2 = eFileStoreDataLib.OpenSQL(sqlDelSql, sqlCrit.Params)) {
                 if (dr2.Read() && (dr2[fileListTbl.sfdUploaded.ToString()].ToString() == "Y")) {
                     // a "Y" in this field means this file has already been uploaded
-                    sUploaded = true;
+                    bUploaded = true;
                 }
                 dr2.Close();
             }
             //  Flag the record as deleted if it has already been uploaded, otherwise remove it
-            if (sUploaded) {
+            if (bUploaded) {
                 // update the record 
                 sqlDelSql = string.Format("update {0} set ", fileListTbl) +
                     string.Format("{0} = {1}, ", fileListTbl.sfdDeleted, eFileStoreDataLib.FormatSqlParamName("deleted")) +
@@ -645,12 +645,12 @@ namespace eFileStoreLibrary {
             // Slot 0 holds the file name and slot 1 the dataset folder; both stay null when the
             // GUID is not found.
             string[] vFile = new string[2];
-            FileListTable sqlGet = new FileListTable();
+            FileListTable fileList = new FileListTable();
             SQLWhereBuilder sqlCriteria = new SQLWhereBuilder();
 
-            sqlCriteria.AddWhere(sqlGet.sfdGUID, sGuid, WhereClauseType.Equal);
+            sqlCriteria.AddWhere(fileList.sfdGUID, sGuid, WhereClauseType.Equal);
 
-            using (DbDataReader dr = eFileStoreDataLib.OpenSQL($"select * from {sqlGet} where {sqlCriteria.SQL()}", sqlCriteria.Params)) {
+            using (DbDataReader dr = eFileStoreDataLib.OpenSQL($"select * from {fileList} where {sqlCriteria.SQL()}", sqlCriteria.Params)) {
                 if (dr.Read()) {
                     vFile[0] = dr["Filename"].ToString();
                     vFile[1] = dr["Folder"].ToString();
@@ -995,11 +995,11 @@ namespace eFileStoreLibrary {
 
         public static List<CustomReplicationDestination> GetReplicationGUIDs() {
 
-            List<CustomReplicationDestination> oGS = eFileStoreLib.GetConfigFile().GetCustomReplicationDestinations();
-            foreach (var destination in oGS) {
+            List<CustomReplicationDestination> oDestinations = eFileStoreLib.GetConfigFile().GetCustomReplicationDestinations();
+            foreach (var destination in oDestinations) {
                 eFileStoreLib.Logger.Info(destination.Description());
             }
-            return oGS;
+            return oDestinations;
         }
 
         public static BasicHttpBinding GetBasicHttpBinding_IeFileStoreService(string sURL) {

@@ -129,7 +129,7 @@ namespace eFileStoreLibrary
           eFileStoreLib.Logger.Info("Entering GetToken(" + sGUID + ")");
           eFileStoreLib.CheckKey(sKey);
 
-          string sTokenMd5;
+          string sToken;
 
           // This calls the public FileExists, so the key is checked a second time and tokens are
           // pruned before a new one is issued.
@@ -137,16 +137,16 @@ namespace eFileStoreLibrary
           {
             // The token is issued with the value 30 passed to InsertToken; a missing file yields
             // an empty string rather than an error.
-            sTokenMd5 = eFileStoreLib.InsertToken(sGUID, 30);
+            sToken = eFileStoreLib.InsertToken(sGUID, 30);
           }
           else
           {
-            sTokenMd5 = "";
+            sToken = "";
           }
 
           eFileStoreLib.Logger.Info("Token obtained for " + sGUID);
 
-          return sTokenMd5;
+          return sToken;
         }
         catch (Exception e)
         {
@@ -288,9 +288,9 @@ namespace eFileStoreLibrary
           if (!sFilePath.IsNull() && File.Exists(sFilePath))
           {
             // FileShare.Read lets several downloads read the same file at the same time.
-            FileStream ms = new FileStream(sFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+            FileStream fs = new FileStream(sFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             eFileStoreLib.Logger.Info("File " + sGUID + " downloaded");
-            return ms;
+            return fs;
           }
           else
           {
@@ -345,7 +345,7 @@ namespace eFileStoreLibrary
               fs.Seek(nOffset, SeekOrigin.Current);
               // The buffer is clamped to what remains after the offset: with a 100-byte file,
               // offset 90 and length 50 give 10 bytes, and offset 120 gives 0.
-              buffer = new byte[(int)Math.Max(0L, Math.Min((long)nLength, fs.Length - nOffset))];
+              buffer = new byte[(int)Math.Max(0L, Math.Min(nLength, fs.Length - nOffset))];
               n = fs.Read(buffer, 0, buffer.Length);
             }
             finally

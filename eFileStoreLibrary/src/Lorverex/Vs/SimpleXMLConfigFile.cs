@@ -89,10 +89,10 @@ namespace Lorverex.Vs
                     else
                     {
                         if (x.Attribute(sAttributeName) != null)
-                            sKey = x.Attribute(sAttributeName).Value.ToString();
+                            sKey = x.Attribute(sAttributeName).Value;
                     }
 
-                    if (!string.IsNullOrEmpty(sKey)) returnDict.Add(sKey, x.Value.ToString());
+                    if (!string.IsNullOrEmpty(sKey)) returnDict.Add(sKey, x.Value);
                 }
             }
 

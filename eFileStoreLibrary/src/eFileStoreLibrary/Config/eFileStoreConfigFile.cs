@@ -35,13 +35,13 @@ namespace eFileStoreLibrary.Config
                     string DBGUID = string.Empty;
                     if (x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_DBGUID_ATTRIBUTE) != null)
                     {
-                        DBGUID = x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_DBGUID_ATTRIBUTE).Value.ToString();
+                        DBGUID = x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_DBGUID_ATTRIBUTE).Value;
                     }
 
                     string ProviderName = string.Empty;
                     if (x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_PROVIDERNAME_ATTRIBUTE) != null)
                     {
-                        ProviderName = x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_PROVIDERNAME_ATTRIBUTE).Value.ToString();
+                        ProviderName = x.Attribute(eFileStoreLib.CONFIG_FILE_STORAGE_FOLDERS_PROVIDERNAME_ATTRIBUTE).Value;
                     }
 
                     if (!string.IsNullOrEmpty(DBGUID))
@@ -51,7 +51,7 @@ namespace eFileStoreLibrary.Config
                             CustomStorageFolder thisCustomFolder = new CustomStorageFolder
                             {
                                 DBGUID = DBGUID,
-                                FolderPath = x.Value.ToString(),
+                                FolderPath = x.Value,
                                 ProviderName = ProviderName
                             };
                             returnDict.Add(DBGUID, thisCustomFolder);
@@ -110,12 +110,12 @@ namespace eFileStoreLibrary.Config
                     // The DBGUID comes from the element name: "dataset_ab12" gives "AB12". Every
                     // "DATASET_" in the upper-cased name is removed, not only a leading one.
                     string dbguid = x.Name.ToString().ToUpper().Replace("DATASET_", "");
-                    string url = x.Value.ToString();
+                    string url = x.Value;
 
                     string ProviderName = string.Empty;
                     if (x.Attribute(eFileStoreLib.CONFIG_CLIENT_REPLICATION_PROVIDERNAME) != null)
                     {
-                        ProviderName = x.Attribute(eFileStoreLib.CONFIG_CLIENT_REPLICATION_PROVIDERNAME).Value.ToString();
+                        ProviderName = x.Attribute(eFileStoreLib.CONFIG_CLIENT_REPLICATION_PROVIDERNAME).Value;
                     }
 
                     // A destination counts as a duplicate only when both the DBGUID and the URL

@@ -88,12 +88,12 @@ namespace eFileStoreLibrary.Data {
 				result = connBuild.ConnectionString;
 			} else if (EFSDBType == EFileStoreDBType.dbSQLServer) {
 				string serverName = cfg.ReadString(eFileStoreLib.CONFIG_MSSQL_DBSERVER, string.Empty);
-				string instanceName = cfg.ReadString(eFileStoreLib.CONFIG_MSSQL_DBNAME, string.Empty);
+				string databaseName = cfg.ReadString(eFileStoreLib.CONFIG_MSSQL_DBNAME, string.Empty);
 				string userId = cfg.ReadString(eFileStoreLib.CONFIG_MSSQL_DBUSER, string.Empty);
 				string password = cfg.ReadString(eFileStoreLib.CONFIG_MSSQL_DBPASSWORD, string.Empty);
 				SqlConnectionStringBuilder connBuild = new SqlConnectionStringBuilder();
 				connBuild.DataSource = serverName;
-				connBuild.InitialCatalog = instanceName;
+				connBuild.InitialCatalog = databaseName;
 				// An empty user name selects Windows authentication; any non-empty user switches
 				// to SQL Server authentication with the configured password.
 				connBuild.IntegratedSecurity = (userId == string.Empty);
@@ -432,9 +432,9 @@ namespace eFileStoreLibrary.Data {
 		/// </summary>
 		static EFileStoreTable TableFromType(Type t) {
 			EFileStoreTable result = null;
-			object nTable = Activator.CreateInstance(t);
-			if(nTable is EFileStoreTable) {
-				result = nTable as EFileStoreTable;
+			object oTable = Activator.CreateInstance(t);
+			if(oTable is EFileStoreTable) {
+				result = oTable as EFileStoreTable;
 			}
 			return result;
 		}

@@ -60,7 +60,7 @@ namespace eFileStoreLibrary.Data {
 		static void SetDataVersion(double nVersion) {
 			string sVersion = nVersion.ToString("F2");
 
-			sVersion = sVersion.PadLeft(5, '0');
+			sVersion = sVersion.PadLeft(tblInfo.sfdDataVersion.FieldWidth, '0');
 			eFileStoreLib.Logger.Info("Set DB data version to " + sVersion);
 			// The table is kept at one row; more than one row throws rather than leaving the
 			// version ambiguous.
